@@ -46,11 +46,11 @@ public static class Program
                     Input.ReleaseKey(Enum.Parse<KeyCode>(w[1]));
                     break;
                 case "touch":
-                    Input.SetTouch(int.Parse(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture), Enum.Parse<TouchPhase>(w[4]));
+                    Input.SetTouch(int.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]), Enum.Parse<TouchPhase>(w[4]));
                     break;
                 case "mouse":
                     if (w[1] == "down" || w[1] == "up") Input.SetMouseButton(w[1] == "down");
-                    else Input.mousePosition = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), 0);
+                    else Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
                     break;
                 case "OnTriggerEnter": case "OnTriggerStay": case "OnTriggerExit":
                 case "OnCollisionEnter": case "OnCollisionStay": case "OnCollisionExit":
