@@ -170,7 +170,7 @@ public static class Program
         dead.respawn = Clip("respawn");
         FallKinematicScripts fall = ball.AddComponent<FallKinematicScripts>();
         fall.fallenBalls = fallenBalls;
-        fall.rotPoint = new[] { Place("SwingPlatform", 0, 0, 50) };
+        fall.rotPoint = new[] { Place("SwingPlatform", 0, 0, 50), Place("SwingPlatform", 0, 0, 55) };
         fall.rolCos = new[] { Place("RollingObstacle", 0, 1, 70) };
 
         GameObject canvas = UI("Canvas", 960, 540, 1920, 1080, null);
@@ -214,7 +214,6 @@ public static class Program
 
         GameObject starObject = UI("StarChecker", 960, 540, 800, 600, canvas);
         StarChecker stars = starObject.AddComponent<StarChecker>();
-        stars.finalArrived = false;
         stars.finalized = Clip("finalized");
         stars.starPlate = UI("StarPlate", 960, 600, 600, 300, starObject);
         stars.starPlate.AddComponent<RawImage>();

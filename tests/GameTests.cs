@@ -29,6 +29,22 @@ public class GameTests
         Run("load " + scene, "frames 2");
     }
 
+    static string Output(params string[] lines)
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            Run(lines);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     static GameObject Any(string name)
     {
         return GameObject.all.First(g => g.name == name);
@@ -110,6 +126,15 @@ public class GameTests
         Run("touch 0 1600 300 Began", "frames 3", "touch 0 1600 300 Ended", "frames 1");
         Assert.True(Ball().velocity.x < -1f);
         Assert.Equal(pushed, Ball().velocity.z);
+
+        Run("touch 0 1700 400 Began", "frames 1", "touch 1 1600 300 Began", "frames 1", "touch 1 1600 300 Ended", "frames 1");
+        pushed = Ball().velocity.z;
+        Run("frames 1");
+        Assert.True(Ball().velocity.z > pushed);
+        Run("touch 0 1700 400 Ended", "frames 1", "touch 0 1800 300 Began", "frames 1", "touch 1 1700 200 Began", "frames 1", "touch 1 1700 200 Ended", "frames 1");
+        pushed = Ball().velocity.x;
+        Run("frames 1");
+        Assert.True(Ball().velocity.x > pushed);
     }
 
     [Fact]
@@ -148,7 +173,7 @@ public class GameTests
     }
 
     [Fact]
-    public void GravityPullsLandingAllowsJumpAndVolumeSwapsGravityUntilTheNextTrigger()
+    public void GravityPullsLandingAllowsJumpAndVolumeSwapsGravityUntilTheBallLeavesIt()
     {
         Load("Level01");
         Rigidbody ball = Ball();
@@ -158,6 +183,9 @@ public class GameTests
 
         Run("key Space", "frames 1", "release Space");
         before = ball.velocity.y;
+        Run("OnTriggerEnter Ball Gold", "key Space", "frames 1", "release Space");
+        Assert.True(ball.velocity.y < before);
+        before = ball.velocity.y;
         Run("OnCollisionEnter Ball Platform", "key Space", "frames 1", "release Space");
         Assert.True(ball.velocity.y - before > 45f);
         Assert.Equal("StartPoint", ball.GetComponent<MainCharacterController>().child.name);
@@ -166,7 +194,11 @@ public class GameTests
         before = ball.velocity.y;
         Run("frames 1");
         Assert.Equal(-0.01f, ball.velocity.y - before, 3);
-        Run("OnTriggerEnter Ball Checkpoint", "frames 10");
+        Run("OnTriggerEnter Ball Checkpoint", "frames 1");
+        before = ball.velocity.y;
+        Run("frames 1");
+        Assert.Equal(-0.01f, ball.velocity.y - before, 3);
+        Run("OnTriggerExit Ball PhysicsVolume", "frames 10");
         before = ball.velocity.y;
         Run("frames 1");
         Assert.Equal(-0.06f, ball.velocity.y - before, 3);
@@ -274,6 +306,9 @@ public class GameTests
         PlayerPrefs.SetInt("TotalDiamond", 2);
         PlayerPrefs.SetInt("TotalScore", 100);
         Load("Level01");
+        Assert.Null(GameObject.Find("StarPlate"));
+        Assert.NotNull(GameObject.Find("Controls"));
+        Assert.Equal(0, PlayerPrefs.GetInt("sLevel1"));
         Run("OnTriggerEnter Ball Gold", "OnTriggerEnter Ball Diamond", "OnTriggerEnter Ball Finish1", "frames 1");
         Assert.Equal("plateTextures[0]", Texture("StarPlate"));
         Assert.Equal("Total Score: 520", GameObject.Find("StarScore").GetComponent<Text>().text);
@@ -288,8 +323,9 @@ public class GameTests
         float speed = Ball().velocity.z;
         Run("key W", "frames 3", "release W");
         Assert.Equal(speed, Ball().velocity.z);
-        Run("click Canvas NextButton", "frames 1");
+        Run("click Canvas PauseButton", "click Canvas NextButton", "frames 1");
         Assert.Equal("Level02", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
         Assert.NotNull(GameObject.Find("Finish2"));
     }
 
@@ -339,10 +375,12 @@ public class GameTests
     {
         Load("Level01");
         GameObject ball = GameObject.Find("Ball");
-        Run("click Canvas replayButton", "frames 1");
+        Run("click Canvas PauseButton", "click Canvas replayButton", "frames 1");
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal("Level01", SceneManager.GetActiveScene().name);
         Assert.NotSame(ball, GameObject.Find("Ball"));
-        Run("click Canvas MenuIcon", "frames 1");
+        Run("click Canvas PauseButton", "click Canvas MenuIcon", "frames 1");
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal("Menulevel", SceneManager.GetActiveScene().name);
     }
 
@@ -382,7 +420,9 @@ public class GameTests
         Assert.Null(GameObject.Find("Trade"));
         Run("click VendingMachine TradeCall", "type DiamondInput 2", "frames 1");
         Assert.Equal("2000", GameObject.Find("GoldValue").GetComponent<Text>().text);
-        Run("click VendingMachine TradeBut");
+        Run("type DiamondInput ", "frames 1");
+        Assert.Equal("0", GameObject.Find("GoldValue").GetComponent<Text>().text);
+        Run("type DiamondInput 2", "frames 1", "click VendingMachine TradeBut");
         Assert.Equal(2000, PlayerPrefs.GetInt("TotalGold"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalDiamond"));
         Assert.Equal("0", GameObject.Find("DiamondInput").GetComponent<InputField>().text);
@@ -420,6 +460,10 @@ public class GameTests
         Assert.All(GameObject.all.Where(g => g.name == "FallenBall"), g => Assert.True(g.GetComponent<Rigidbody>().isKinematic));
         Run("OnTriggerEnter Ball FallenTrigger");
         Assert.All(GameObject.all.Where(g => g.name == "FallenBall"), g => Assert.False(g.GetComponent<Rigidbody>().isKinematic));
+
+        Run("load Level01", "frames 1");
+        GameObject.Find("Ball").GetComponent<FallKinematicScripts>().fallenBalls = new GameObject[0];
+        Assert.DoesNotContain("Exception", Output("frames 1", "OnTriggerEnter Ball FallenTrigger"));
     }
 
     [Fact]
@@ -474,6 +518,10 @@ public class GameTests
         Assert.InRange(high, 45f, 47f);
         Assert.InRange(low, -45f, -40f);
         Assert.Equal(rolled + 60f, roll.eulerAngles.z, 2);
+
+        while (swing.eulerAngles.z < 45f || swing.eulerAngles.z > 50f) Run("frames 1");
+        Run("click Canvas PauseButton", "frames 1", "click Canvas PlayButton", "frames 10");
+        Assert.InRange(swing.eulerAngles.z, 30f, 45f);
     }
 
     [Fact]
@@ -483,6 +531,8 @@ public class GameTests
         Transform button = GameObject.Find("Control Button").transform;
         Run("mouse 300 800", "frames 1", "mouse down", "mouse 310 805", "frames 1");
         Assert.Equal(new Vector3(330, 815, 0), button.position);
+        Run("mouse 300 800", "frames 1");
+        Assert.Equal(new Vector3(300, 800, 0), button.position);
         Run("mouse up", "frames 1");
         Assert.Equal(new Vector3(300, 800, 0), button.position);
     }
@@ -490,17 +540,6 @@ public class GameTests
     [Fact]
     public void OpeningALevelRequestsTheGamesBannerAtTheTop()
     {
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            Load("Level01");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("banner request for ad unit YOUR_BANNER_AD_UNIT_ID at Top", output.ToString());
+        Assert.Contains("banner request for ad unit YOUR_BANNER_AD_UNIT_ID at Top", Output("load Level01", "frames 2"));
     }
 }

@@ -13,6 +13,8 @@ public class ArrowController : MonoBehaviour
 
     public int verM;
     public int horM;
+    public int verTouch;
+    public int horTouch;
 
     public float velLimit;
     public float velLimitOnly;
@@ -43,6 +45,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 ver = true;
                                 verM = 1;
+                                verTouch = 0;
                             }
                         }
                     }
@@ -75,6 +78,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 ver = true;
                                 verM = 1;
+                                verTouch = 1;
                             }
                         }
                     }
@@ -84,9 +88,9 @@ public class ArrowController : MonoBehaviour
 
         if (Input.touchCount > 1)
         {
-            if (Input.GetTouch(1).phase == TouchPhase.Ended)
+            if (Input.GetTouch(1).phase == TouchPhase.Ended && verTouch == 1)
             {
-                click = false;
+                click = hor;
                 verM = 0;
                 ver = false;
             }
@@ -110,6 +114,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 ver = true;
                                 verM = -1;
+                                verTouch = 0;
                                 Debug.Log("Okay");
                             }
                         }
@@ -143,6 +148,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 ver = true;
                                 verM = -1;
+                                verTouch = 1;
                                 Debug.Log("Okay");
                             }
                         }
@@ -153,9 +159,9 @@ public class ArrowController : MonoBehaviour
 
         if (Input.touchCount > 1)
         {
-            if (Input.GetTouch(1).phase == TouchPhase.Ended)
+            if (Input.GetTouch(1).phase == TouchPhase.Ended && verTouch == 1)
             {
-                click = false;
+                click = hor;
                 verM = 0;
                 ver = false;
             }
@@ -179,6 +185,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 hor = true;
                                 horM = -1;
+                                horTouch = 0;
                             }
                         }
                     }
@@ -211,6 +218,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 hor = true;
                                 horM = -1;
+                                horTouch = 1;
                             }
                         }
                     }
@@ -220,9 +228,9 @@ public class ArrowController : MonoBehaviour
 
         if (Input.touchCount > 1)
         {
-            if (Input.GetTouch(1).phase == TouchPhase.Ended)
+            if (Input.GetTouch(1).phase == TouchPhase.Ended && horTouch == 1)
             {
-                click = false;
+                click = ver;
                 horM = 0;
                 hor = false;
             }
@@ -246,6 +254,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 hor = true;
                                 horM = 1;
+                                horTouch = 0;
                             }
                         }
                     }
@@ -278,6 +287,7 @@ public class ArrowController : MonoBehaviour
                                 click = true;
                                 hor = true;
                                 horM = 1;
+                                horTouch = 1;
                             }
                         }
                     }
@@ -287,9 +297,9 @@ public class ArrowController : MonoBehaviour
 
         if (Input.touchCount > 1)
         {
-            if (Input.GetTouch(1).phase == TouchPhase.Ended)
+            if (Input.GetTouch(1).phase == TouchPhase.Ended && horTouch == 1)
             {
-                click = false;
+                click = ver;
                 horM = 0;
                 hor = false;
             }

@@ -34,7 +34,7 @@ public class ButtonControl : MonoBehaviour
                         {
                             Debug.Log("Correct Point");
                             Debug.Log(mouseDelta + " / " + Input.mousePosition + " / " + Screen.width + "," + Screen.height);
-                            if (mouseDelta.x > 0 || mouseDelta.y > 0)
+                            if (mouseDelta.x != 0 || mouseDelta.y != 0)
                             {
                                 controlButton.transform.Translate(mouseDelta.x * 3, mouseDelta.y * 3, 0); // 사진의 위치를 마우스의 위치에 맞춰 실행.
                             }

@@ -15,7 +15,7 @@ public class FallKinematicScripts : MonoBehaviour
 	public Vector3 fPos;
 	GameObject[] flyCastle = new GameObject[12];
 
-	float rotDir = 1f;
+	float[] rotDir;
 	float rotVel = 60f;
 	float transVel = 1f;
 	float[] raw = new float[6];
@@ -32,8 +32,14 @@ public class FallKinematicScripts : MonoBehaviour
 		{
 			raw[i] = 0f;
 		}
+
+		rotDir = new float[rotPoint.Length];
+		for (int i = 0; i < rotPoint.Length; i++)
+		{
+			rotDir[i] = 1f;
+		}
 		
-		if (fallenBalls[0] != null)
+		if (fallenBalls.Length > 0 && fallenBalls[0] != null)
 		{
 			for (int i = 0; i <= fallenBalls.Length - 1; i++)
 			{
@@ -69,12 +75,12 @@ public class FallKinematicScripts : MonoBehaviour
 			{
 				if (rotPoint[i].transform.eulerAngles.z > 315f && rotPoint[i].transform.eulerAngles.z < 320f || (rotPoint[i].transform.eulerAngles.z < -45f && rotPoint[i].transform.eulerAngles.z > -50f || rotPoint[i].transform.eulerAngles.z > 45f && rotPoint[i].transform.eulerAngles.z < 50f))
 				{
-					rotDir = -rotDir;
+					rotDir[i] = rotPoint[i].transform.eulerAngles.z > 45f && rotPoint[i].transform.eulerAngles.z < 50f ? -1f : 1f;
 				}
 				
 				if (rotPoint[i].transform.eulerAngles.z <= 0f && rotPoint[i].transform.eulerAngles.z > -45f || (rotPoint[i].transform.eulerAngles.z >= 317f && rotPoint[i].transform.eulerAngles.z <= 360f || (rotPoint[i].transform.eulerAngles.z >= 0f && rotPoint[i].transform.eulerAngles.z <= 47f)))
 				{
-					rotPoint[i].transform.Rotate(0f, 0f, rotDir * rotVel * Time.deltaTime);
+					rotPoint[i].transform.Rotate(0f, 0f, rotDir[i] * rotVel * Time.deltaTime);
 				}
 			}
 		}
@@ -119,7 +125,7 @@ public class FallKinematicScripts : MonoBehaviour
 		
 		if (other.transform.gameObject.name == "FallenTrigger")
 		{
-			if (fallenBalls[0] == null)
+			if (fallenBalls.Length == 0 || fallenBalls[0] == null)
 			{
 				return;
 			}

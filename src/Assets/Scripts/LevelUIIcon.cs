@@ -57,10 +57,12 @@ public class LevelUIIcon : MonoBehaviour
 
 	public void NextButton()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene(nextLevel);
 	}
 	public void MenuIcon()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene("Menulevel");
 		
 	}
@@ -126,6 +128,7 @@ public class LevelUIIcon : MonoBehaviour
 
 	public void replayButton()
 	{
+		Time.timeScale = 1f;
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 

@@ -90,20 +90,24 @@ public class MainCharacterController : MonoBehaviour
 	{
 		if (other != null)
 		{
-			_player.canJump = true;
-			_player.canMove = true;
-			
 			collidedObject = other.transform.gameObject;
             if (other.gameObject.GetComponent<ControllerPhysicsVolume3D>() != null)
 			{
+				_player.canJump = true;
+				_player.canMove = true;
+				
 				ControllerPhysicsVolume3D Volume = other.gameObject.GetComponent<ControllerPhysicsVolume3D>();
 				_overrideParameters = Volume.Parameter;
 			}
-			else
-			{
-				_overrideParameters = null;
-			}
 		}
 		
+	}
+
+	void OnTriggerExit(Collider other)
+	{
+		if (other.gameObject.GetComponent<ControllerPhysicsVolume3D>() != null)
+		{
+			_overrideParameters = null;
+		}
 	}
 }

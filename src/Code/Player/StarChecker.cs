@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class StarChecker : MonoBehaviour
 {
-	public bool finalArrived = true;
+	public bool finalArrived = false;
     public AudioClip finalized; 
     public GameObject audioo;
     public GameObject starPlate;

@@ -20,10 +20,10 @@ public class TradeButton : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
-        goldText.text = "" + Convert.ToInt32(diamondInput.text) * 1000;
+        int.TryParse(diamondInput.text, out diamondinputval);
+        goldText.text = "" + diamondinputval * 1000;
 
         totaldiamond = PlayerPrefs.GetInt("TotalDiamond");
-        diamondinputval = Convert.ToInt32(diamondInput.text);
     }
 
     public void TradeCall()
@@ -35,8 +35,8 @@ public class TradeButton : MonoBehaviour
     {
         if(totaldiamond >= 0 && diamondinputval <= totaldiamond && diamondinputval >= 0)
         {
-            PlayerPrefs.SetInt("TotalGold", PlayerPrefs.GetInt("TotalGold") + Convert.ToInt32(diamondInput.text) * 1000);
-            PlayerPrefs.SetInt("TotalDiamond", PlayerPrefs.GetInt("TotalDiamond") - Convert.ToInt32(diamondInput.text));
+            PlayerPrefs.SetInt("TotalGold", PlayerPrefs.GetInt("TotalGold") + diamondinputval * 1000);
+            PlayerPrefs.SetInt("TotalDiamond", PlayerPrefs.GetInt("TotalDiamond") - diamondinputval);
             diamondInput.text = "0";
         }
     }
