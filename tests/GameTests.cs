@@ -519,7 +519,8 @@ public class GameTests
         Assert.InRange(low, -45f, -40f);
         Assert.Equal(rolled + 60f, roll.eulerAngles.z, 2);
 
-        while (swing.eulerAngles.z < 45f || swing.eulerAngles.z > 50f) Run("frames 1");
+        for (int i = 0; i < 200 && (swing.eulerAngles.z < 45f || swing.eulerAngles.z > 50f); i++) Run("frames 1");
+        Assert.InRange(swing.eulerAngles.z, 45f, 50f);
         Run("click Canvas PauseButton", "frames 1", "click Canvas PlayButton", "frames 10");
         Assert.InRange(swing.eulerAngles.z, 30f, 45f);
     }
