@@ -37,7 +37,7 @@ public class StarChecker : MonoBehaviour
             finalScore = GameObject.Find("Ball").GetComponent<MainPlayer3D>().gAmount * 2 +
                 GameObject.Find("Ball").GetComponent<MainPlayer3D>().dAmount * 500;
 
-            Startcount();
+            StarCount();
             FinalPlateShower();
             WritePrefValues();
 
@@ -134,7 +134,7 @@ public class StarChecker : MonoBehaviour
         }
     }
 
-    void Startcount()
+    void StarCount()
     {
         if (finalScore >= 6000)
         {
