@@ -18,7 +18,7 @@ public class FallKinematicScripts : MonoBehaviour
 	float[] rotDir;
 	float rotVel = 60f;
 	float transVel = 1f;
-	float[] raw = new float[6];
+	float[] wallDropped = new float[6];
    public void Start()
 	{
 		gcEnter = gcPre = colHit = false;
@@ -30,7 +30,7 @@ public class FallKinematicScripts : MonoBehaviour
 
 		for (int i = 0; i < 6; i++)
 		{
-			raw[i] = 0f;
+			wallDropped[i] = 0f;
 		}
 
 		rotDir = new float[rotPoint.Length];
@@ -210,10 +210,10 @@ public class FallKinematicScripts : MonoBehaviour
 
 			for (int i = 7; i < flyCastle.Length; i++)
 			{
-				if (flyCastle[i].transform.position.y < flyCastle[0].transform.position.y - 3f && raw[i - 7] == 0f)
+				if (flyCastle[i].transform.position.y < flyCastle[0].transform.position.y - 3f && wallDropped[i - 7] == 0f)
 				{
 					transVel += 0.5f;
-					raw[i-7] = 1f;
+					wallDropped[i-7] = 1f;
 				}
 			}
 		}
