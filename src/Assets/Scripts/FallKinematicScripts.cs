@@ -28,7 +28,7 @@ public class FallKinematicScripts : MonoBehaviour
 			flyCastle[i] = null;
 		}
 
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < wallDropped.Length; i++)
 		{
 			wallDropped[i] = 0f;
 		}
