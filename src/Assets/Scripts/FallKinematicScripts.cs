@@ -63,11 +63,11 @@ public class FallKinematicScripts : MonoBehaviour
 			}
 		}
 
-		Srotate();
+		SwingAndRoll();
 
 	}
 
-	void Srotate()
+	void SwingAndRoll()
 	{
 		for (int i = 0; i < rotPoint.Length; i++)
 		{
