@@ -96,8 +96,7 @@ public class MainCharacterController : MonoBehaviour
 				_player.canJump = true;
 				_player.canMove = true;
 				
-				ControllerPhysicsVolume3D Volume = other.gameObject.GetComponent<ControllerPhysicsVolume3D>();
-				_overrideParameters = Volume.Parameter;
+				_overrideParameters = other.gameObject.GetComponent<ControllerPhysicsVolume3D>().Parameter;
 			}
 		}
 		
