@@ -186,11 +186,8 @@ public class MainPlayer3D : MonoBehaviour
 
     void GoldLabel()
     {
-        GameObject setGold = GameObject.Find("GoldText");
-        setGold.GetComponent<UnityEngine.UI.Text>().text = "" + gAmount;
-
-        GameObject setDiamond = GameObject.Find("DiamondText");
-        setDiamond.GetComponent<UnityEngine.UI.Text>().text = "" + dAmount;
+        GameObject.Find("GoldText").GetComponent<UnityEngine.UI.Text>().text = "" + gAmount;
+        GameObject.Find("DiamondText").GetComponent<UnityEngine.UI.Text>().text = "" + dAmount;
     }
 
     void Keyboard()
